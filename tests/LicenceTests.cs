@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using Brimeto.AuthAPI;
 using Brimeto.AuthAPI.UserStatus;
+using Brimeto.Ribbon.Allazo;
 using Xunit;
 
 namespace Brimeto.Tests
@@ -74,7 +75,7 @@ namespace Brimeto.Tests
 
         private static LeaseState CheckLicense(string server)
         {
-            var manager = Status.LeaseManagerFromAssembly("Allazo", typeof(Status).Assembly, AllazoJwk, true);
+            var manager = Status.LeaseManagerFromAssembly("Allazo", typeof(AllazoModel).Assembly, AllazoJwk, true);
             var previous = manager.Settings.GetProductSetting("LicenseServer");
             manager.Settings.SetProductSetting("LicenseServer", server);
             try

@@ -1,7 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Brimeto.AuthAPI;
-using Brimeto.AuthAPI.LicenseCheckEndpoint;
 using Brimeto.AuthAPI.UserStatus;
 using Brimeto.AuthAPI.View;
 using Brimeto.Ribbon.Utils;
@@ -131,5 +130,17 @@ namespace TordeLin
         }
 
         #endregion
+    }
+}
+
+namespace TordeLin
+{
+    ///<summary>
+    ///Represents a command whose view is bound to its own model type
+    ///</summary>
+    public abstract class AbstractCommand<T1, T2> : AbstractCommand<T1, T2, T1>
+        where T1 : NORRALINModel, new()
+        where T2 : ICMLView<T1>, new()
+    {
     }
 }

@@ -3,13 +3,10 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
 using Brimeto.Ribbon.Utils;
-using Brimeto.AuthAPI.Validators;
 
 using Brimeto.AuthAPI.View;
-using Brimeto.AuthAPI.SoftwareHeadEndpoint;
 using Brimeto.AuthAPI;
 
 namespace TordeLin
