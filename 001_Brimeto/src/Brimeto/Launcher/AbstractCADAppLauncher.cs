@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using Brimeto.AuthAPI.XmlValidators;
 using Brimeto.AuthAPI.Ownlicmanager.Types;
 using Brimeto.AuthAPI;
 using System.IO;
@@ -13,9 +12,6 @@ using System.Windows;
 using System.Reflection;
 using Microsoft.Win32.TaskScheduler;
 using Microsoft.Win32;
-using Brimeto.Ribbon.Utils;
-using Brimeto.AuthAPI.SoftwareHeadEndpoint;
-using Brimeto.AuthAPI.Ownlicmanager.Api;
 using Newtonsoft.Json;
 
 namespace Brimeto.Launcher
