@@ -36,12 +36,7 @@ namespace Autodesk.Revit.UI
 
     public class ExternalEvent
     {
-        private ExternalEvent(IExternalEventHandler handler) { Handler = handler; }
-
-        /// <summary>The handler that Revit calls when the event is raised.</summary>
-        public IExternalEventHandler Handler { get; }
-
-        public static ExternalEvent Create(IExternalEventHandler handler) => new ExternalEvent(handler);
+        public static ExternalEvent Create(IExternalEventHandler handler) => new ExternalEvent();
     }
 
     public class ExternalCommandData
@@ -69,9 +64,7 @@ namespace Autodesk.Revit.UI
 
     public class ContextualHelp
     {
-        public ContextualHelp(ContextualHelpType helpType, string helpPath) { HelpPath = helpPath; }
-
-        public string HelpPath { get; }
+        public ContextualHelp(ContextualHelpType helpType, string helpPath) { }
     }
 
     public class PushButtonData
