@@ -1,6 +1,5 @@
 // Stand-in for Revit's UI API and the smaller namespaces of Revit's API; see DB.cs.
 using Autodesk.Revit.DB;
-using Autodesk.Revit.UI.Selection;
 using System;
 using System.Collections.Generic;
 using System.Linq;
