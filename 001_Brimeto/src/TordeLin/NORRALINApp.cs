@@ -146,7 +146,6 @@ namespace TordeLin
                 model.Finalise();
             }
 
-            AppDomain.CurrentDomain.AssemblyResolve += ResolveAssembly;
             AppDomain.CurrentDomain.AssemblyResolve -= ResolveAssembly;
             return singleton;
         }
@@ -161,7 +160,6 @@ namespace TordeLin
         /// <returns>The current result</returns>
         public Result Finalise()
         {
-            AppDomain.CurrentDomain.AssemblyResolve += ResolveAssembly;
             AppDomain.CurrentDomain.AssemblyResolve -= ResolveAssembly;
             if (model != null) model = default(T1);
             view = default(T2);
