@@ -75,22 +75,22 @@ namespace Brimeto.Launcher
 
         internal string GetCompatibleZwCAD()
         {
-            var zwSoftKey = RegistryHelper.GetRegistryKey("Software/ZwSoft/ZwCAD");
+            using var zwSoftKey = RegistryHelper.GetRegistryKey("Software/ZwSoft/ZwCAD");
             if (zwSoftKey != null)
             {
                 // Keys are sorted as strings, newest first, so "2024" beats "2023"; this ordering
                 // holds only while all keys are the same length.
                 foreach (var version in (from n in zwSoftKey.GetSubKeyNames() orderby n descending select n))
                 {
-                    var versionKey = zwSoftKey.OpenSubKey(version);
+                    using var versionKey = zwSoftKey.OpenSubKey(version);
                     if (versionKey != null)
                     {
                         foreach (var language in versionKey.GetSubKeyNames())
                         {
-                            var languageKey = versionKey.OpenSubKey(language);
+                            using var languageKey = versionKey.OpenSubKey(language);
                             if (languageKey != null)
                             {
-                                var appsKey = languageKey.OpenSubKey("Applications");
+                                using var appsKey = languageKey.OpenSubKey("Applications");
                                 if (appsKey != null && appsKey.GetSubKeyNames().Select(n => n.ToUpperInvariant()).Contains(AppName.ToUpperInvariant()))
                                 {
                                     // Returns "version/language", such as "2024/en-US", which
@@ -109,7 +109,7 @@ namespace Brimeto.Launcher
         {
             // Slashes are converted into backslashes, giving Software\ZwSoft\ZwCAD\2024\en-US
             // under HKLM.
-            var key = Registry.LocalMachine.OpenSubKey($@"Software/ZwSoft/ZwCAD/{verlang}".Replace("/", @"\"));
+            using var key = Registry.LocalMachine.OpenSubKey($@"Software/ZwSoft/ZwCAD/{verlang}".Replace("/", @"\"));
             return key?.GetValue("Location", null) as string;
         }
 

@@ -19,15 +19,16 @@ namespace OwnACCL
         /// <returns>The AutoCAD, or null when none is installed</returns>
         internal static AutoCAD GetLatest(string variant)
         {
-            var autoCADKey = RegistryHelper.GetRegistryKey("Software/Autodesk/AutoCAD");
+            using var autoCADKey = RegistryHelper.GetRegistryKey("Software/Autodesk/AutoCAD");
             if (autoCADKey == null) return null;
 
             foreach (var release in autoCADKey.GetSubKeyNames().OrderByDescending(n => n))
             {
-                var releaseKey = autoCADKey.OpenSubKey(release);
+                using var releaseKey = autoCADKey.OpenSubKey(release);
                 foreach (var product in releaseKey.GetSubKeyNames().Where(p => string.IsNullOrWhiteSpace(variant) || p.StartsWith(variant + "-")))
                 {
-                    if (releaseKey.OpenSubKey(product).GetValue("AcadLocation") is string location) return new AutoCAD { AcadExe = Path.Combine(location, "acad.exe") };
+                    using var productKey = releaseKey.OpenSubKey(product);
+                    if (productKey.GetValue("AcadLocation") is string location) return new AutoCAD { AcadExe = Path.Combine(location, "acad.exe") };
                 }
             }
             return null;
