@@ -68,26 +68,15 @@ namespace Autodesk.Revit.UI
 
     public class PushButtonData
     {
-        public PushButtonData(string name, string text, string assemblyName, string className)
-        {
-            Name = name;
-            Text = text;
-            AssemblyName = assemblyName;
-            ClassName = className;
-        }
+        public PushButtonData(string name, string text, string assemblyName, string className) { }
 
-        public string Name { get; }
-        public string Text { get; }
-        public string AssemblyName { get; }
-        public string ClassName { get; }
         public string ToolTip { get; set; }
         public string LongDescription { get; set; }
         public ImageSource LargeImage { get; set; }
         public ImageSource Image { get; set; }
         public string AvailabilityClassName { get; set; }
-        public ContextualHelp ContextualHelp { get; private set; }
 
-        public void SetContextualHelp(ContextualHelp contextualHelp) => ContextualHelp = contextualHelp;
+        public void SetContextualHelp(ContextualHelp contextualHelp) { }
     }
 
     public class RibbonPanel

@@ -14,23 +14,17 @@ namespace Brimeto.AuthAPI
     {
         private readonly JObject publicJwk;
 
-        public LeaseManager(string name, string version, string publicJwk, bool flag)
+        public LeaseManager(string name, string version, string publicJwk)
         {
             Name = name;
             Version = version;
             this.publicJwk = JObject.Parse(publicJwk);
-            Flag = flag;
             Settings = new Settings(name);
         }
 
         public string Name { get; }
 
         public string Version { get; }
-
-        /// <summary>
-        /// The last argument of LeaseManagerFromAssembly, kept as given.
-        /// </summary>
-        public bool Flag { get; }
 
         /// <summary>
         /// The product's settings; LicenseServer holds the licence server's address.

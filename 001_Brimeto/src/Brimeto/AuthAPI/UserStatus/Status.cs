@@ -17,7 +17,7 @@ namespace Brimeto.AuthAPI.UserStatus
         /// <param name="publicJwk">The product's RSA public key as a JSON Web Key</param>
         public static LeaseManager LeaseManagerFromAssembly(string name, Assembly assembly, string publicJwk, bool flag)
         {
-            return new LeaseManager(name, assembly.GetName().Version.ToString(), publicJwk, flag);
+            return new LeaseManager(name, assembly.GetName().Version.ToString(), publicJwk);
         }
 
         /// <summary>
