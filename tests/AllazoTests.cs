@@ -20,7 +20,7 @@ namespace Brimeto.Tests
 
             public override Guid Guid { get; } = Guid.NewGuid();
 
-            public override void DoExectue(UpdaterData data) { }
+            public override void DoExecute(UpdaterData data) { }
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace TordeLin
 
         public abstract Guid Guid { get; }
 
-        public abstract void DoExectue(UpdaterData data);
+        public abstract void DoExecute(UpdaterData data);
 
         public AddInId AddInId { get; private set; }
 
@@ -106,7 +106,7 @@ namespace TordeLin
             }
 
             // Changes are silently ignored while the lease does not permit use.
-            if (AppInfo.LeaseState.MayUse) DoExectue(data);
+            if (AppInfo.LeaseState.MayUse) DoExecute(data);
         }
 
         #endregion

@@ -7,8 +7,8 @@ namespace Brimeto.Ribbon.Extensions
     {
         public static double NORRALINGetWallThicknessInternal(this Pipe pipe)
         {
-            var wallThicknessParametherId = ParameterTypeId.RbsPipeWallThickness;
-            Parameter wallThicknessParameter =pipe.GetParameter(wallThicknessParametherId);
+            var wallThicknessParameterId = ParameterTypeId.RbsPipeWallThickness;
+            Parameter wallThicknessParameter = pipe.GetParameter(wallThicknessParameterId);
             // Throws if the pipe has no wall-thickness parameter; the value is in Revit internal
             // units, which are feet.
             var thickness = wallThicknessParameter.AsDouble();
