@@ -10,7 +10,6 @@ public static class PipeExtensions
 		ForgeTypeId parameterId = ParameterTypeId.RbsPipeWallThickness;
 		// Value is in Revit internal units (feet), not display units.
 		Parameter parameter = pipe.GetParameter(parameterId);
-		double valueInternal = parameter.AsDouble();
-		return valueInternal;
+		return parameter.AsDouble();
 	}
 }

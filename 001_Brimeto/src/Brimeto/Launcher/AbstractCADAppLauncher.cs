@@ -47,7 +47,7 @@ namespace Brimeto.Launcher
 
                 // With no AutoCAD installed, execution falls through to ZwCAD when the launcher
                 // supports it.
-                if (acad != null) return StartWithExe(acad?.AcadExe, argumentList);
+                if (acad != null) return StartWithExe(acad.AcadExe, argumentList);
             }
 
             if (SupportsZwCAD)

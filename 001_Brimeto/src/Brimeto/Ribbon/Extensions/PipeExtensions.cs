@@ -11,9 +11,7 @@ namespace Brimeto.Ribbon.Extensions
             Parameter wallThicknessParameter = pipe.GetParameter(wallThicknessParameterId);
             // Throws if the pipe has no wall-thickness parameter; the value is in Revit internal
             // units, which are feet.
-            var thickness = wallThicknessParameter.AsDouble();
-
-            return thickness;
+            return wallThicknessParameter.AsDouble();
         }
     }
 }
