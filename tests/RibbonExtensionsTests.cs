@@ -1,11 +1,11 @@
-extern alias Extensions002;
+extern alias ExtensionsLibrary;
 
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Plumbing;
 using Xunit;
-using Copy001 = Brimeto.Ribbon.Extensions;
-using Copy002 = Extensions002::Brimeto.Ribbon.Extensions;
+using AddInCopy = Brimeto.Ribbon.Extensions;
+using LibraryCopy = ExtensionsLibrary::Brimeto.Ribbon.Extensions;
 
 namespace Brimeto.Tests
 {
@@ -19,10 +19,10 @@ namespace Brimeto.Tests
             var map = new ParameterMap();
             map.Insert("Length", present);
 
-            Assert.Same(present, Copy001.ParameterMapExtensions.NORRALINGetItemWithDefault(map, "Length", fallback));
-            Assert.Same(fallback, Copy001.ParameterMapExtensions.NORRALINGetItemWithDefault(map, "Width", fallback));
-            Assert.Same(present, Copy002.ParameterMapExtensions.NORRALINGetItemWithDefault(map, "Length", fallback));
-            Assert.Same(fallback, Copy002.ParameterMapExtensions.NORRALINGetItemWithDefault(map, "Width", fallback));
+            Assert.Same(present, AddInCopy.ParameterMapExtensions.NORRALINGetItemWithDefault(map, "Length", fallback));
+            Assert.Same(fallback, AddInCopy.ParameterMapExtensions.NORRALINGetItemWithDefault(map, "Width", fallback));
+            Assert.Same(present, LibraryCopy.ParameterMapExtensions.NORRALINGetItemWithDefault(map, "Length", fallback));
+            Assert.Same(fallback, LibraryCopy.ParameterMapExtensions.NORRALINGetItemWithDefault(map, "Width", fallback));
             Assert.False(map.Contains("Width"));
         }
 
@@ -32,8 +32,8 @@ namespace Brimeto.Tests
             var pipe = new Pipe();
             pipe.Parameters[ParameterTypeId.RbsPipeWallThickness] = new Parameter(0.01);
 
-            Assert.Equal(0.01, Copy001.PipeExtensions.NORRALINGetWallThicknessInternal(pipe));
-            Assert.Equal(0.01, Copy002.PipeExtensions.NORRALINGetWallThicknessInternal(pipe));
+            Assert.Equal(0.01, AddInCopy.PipeExtensions.NORRALINGetWallThicknessInternal(pipe));
+            Assert.Equal(0.01, LibraryCopy.PipeExtensions.NORRALINGetWallThicknessInternal(pipe));
         }
 
         [Fact]
@@ -44,10 +44,10 @@ namespace Brimeto.Tests
             var controlled = new[] { BuiltInParameter.VIEW_SCALE, BuiltInParameter.VIEW_PHASE };
             var expected = new[] { new ElementId(BuiltInParameter.VIEW_DETAIL_LEVEL) };
 
-            Copy001.ViewExtensions.NORRALINSetControlledTemplateParameterIds(template, controlled);
+            AddInCopy.ViewExtensions.NORRALINSetControlledTemplateParameterIds(template, controlled);
             Assert.Equal(expected, template.GetNonControlledTemplateParameterIds());
             template.SetNonControlledTemplateParameterIds(new ElementId[0]);
-            Copy002.ViewExtensions.NORRALINSetControlledTemplateParameterIds(template, controlled);
+            LibraryCopy.ViewExtensions.NORRALINSetControlledTemplateParameterIds(template, controlled);
             Assert.Equal(expected, template.GetNonControlledTemplateParameterIds());
         }
     }
